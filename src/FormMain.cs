@@ -115,8 +115,8 @@ namespace XGDExtract
             this.clsPrepare.Progress += new PrepareCopyEventHandlerProgress(this.clsPrepare_Progress);
             this.clsPrepare.Finish += new PrepareCopyEventHandlerFinish(this.clsPrepare_Finish);
 
-            this.LblToRes.Text = new FileInfo(this.strIsoIn).Name;
-            this.LblFromRes.Text = this.strDirOut;
+            this.LblToRes.Text = this.strDirOut;
+            this.LblFromRes.Text = new FileInfo(this.strIsoIn).Name;
 
             this.clsPrepare.RunWorkerAsync();
             if (TaskbarManager.IsPlatformSupported)
