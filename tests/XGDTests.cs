@@ -14,7 +14,7 @@ namespace XGDExtract.Tests
         {
             return new Dictionary<string, object>
             {
-                { "default.xbe", XisoImage.Bytes(200000, 1) },
+                { "default.xbe", XisoImage.Bytes(1500000, 1) },
                 { "a&b+c=d.txt", XisoImage.Bytes(10, 2) },
                 { "empty.bin", new byte[0] },
                 { "$SystemUpdate", new Dictionary<string, object> { { "update.xbe", XisoImage.Bytes(100, 3) } } },

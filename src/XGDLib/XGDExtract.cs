@@ -7,7 +7,7 @@ namespace XGDLib.XGD
     /// </summary>
     public class XGDExtract
     {
-        const int BUFFER_SIZE = 0x10000;
+        const int BUFFER_SIZE = 0x100000;
 
         XGDVolumeDescriptor clsVolDesc;
         FileStream fsReader;
