@@ -68,29 +68,21 @@ namespace XGDExtract.Tests
         }
 
         [Fact]
-        public void PrepareCopyListsEveryFileOnceSortedBySectorWithoutSystemUpdate()
+        public void PrepareCopyListsEveryFileOnceSortedBySectorFollowingTheSettings()
         {
             string iso = Path.Combine(XisoImage.TempDir(), "game.iso");
             XisoImage.Write(iso, GameTree());
+            XGDVolumeDescriptor volDesc = new XGDVolumeDescriptor(iso, XGDInputType.ISO);
             PrepareEventArgs last;
-            XGDEntry[] files = XisoImage.RunPrepare(new XGDVolumeDescriptor(iso, XGDInputType.ISO), "0", "0", out last);
+            XGDEntry[] files = XisoImage.RunPrepare(volDesc, "0", "0", out last);
 
             var expected = Files(GameTree(), "").Where(f => !f.Key.StartsWith("$SystemUpdate")).ToList();
             Assert.Equal(expected.Select(f => f.Key).OrderBy(k => k), files.Select(f => f.Path + f.Name).OrderBy(k => k));
             Assert.Equal(files.OrderBy(f => f.Sector).Select(f => f.Sector), files.Select(f => f.Sector));
             Assert.Equal((uint)expected.Count, last.totalFilesCounted);
             Assert.Equal(expected.Sum(f => (long)f.Value.Length), last.totalSizeCounted);
-        }
 
-        [Fact]
-        public void PrepareCopyKeepsSystemUpdateAndChangesSpecialCharsWhenSet()
-        {
-            string iso = Path.Combine(XisoImage.TempDir(), "game.iso");
-            XisoImage.Write(iso, GameTree());
-            PrepareEventArgs last;
-            XGDEntry[] files = XisoImage.RunPrepare(new XGDVolumeDescriptor(iso, XGDInputType.ISO), "1", "1", out last);
-
-            var names = files.Select(f => f.Path + f.Name).ToList();
+            var names = XisoImage.RunPrepare(volDesc, "1", "1", out last).Select(f => f.Path + f.Name).ToList();
             Assert.Contains("$SystemUpdate\\update.xbe", names);
             Assert.Contains("a_b_c_d.txt", names);
             Assert.Equal((uint)Files(GameTree(), "").Count(), last.totalFilesCounted);
