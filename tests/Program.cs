@@ -39,10 +39,10 @@ namespace XGDExtract.Tests
             using (Process process = Process.Start(start))
             {
                 var error = process.StandardError.ReadToEndAsync();
-                string output = process.StandardOutput.ReadToEnd();
-                if (!process.WaitForExit(120000)) process.Kill();
+                var output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(60000)) process.Kill();
                 Assert.True(process.HasExited && process.ExitCode == 0, program + " did not exit by itself: " + error.Result);
-                return output;
+                return output.Result;
             }
         }
     }
