@@ -240,7 +240,8 @@ namespace XGDExtract
                         DialogResult = KryptonMessageBox.Show(string.Format(Global.glvLang["Message04"], "\"" + new DirectoryInfo(strDirPath).Name + "\""), "XGDExtract", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         if (DialogResult == DialogResult.No)
                         {
-                            Application.Exit();
+                            reason = Global.glvLang["Message01"];
+                            return false;
                         }
                     }
                 }

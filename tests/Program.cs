@@ -10,12 +10,25 @@ namespace XGDExtract.Tests
     static class Program
     {
         /// <summary>
-        /// Run by UserTests under Mono, so that Application.StartupPath is this folder, where config/ and langs/
-        /// are copied (in the test host it is the host's): ReadConfigs then InitGUI on a form with a label in a
-        /// panel; prints the label's text, [Global] $SystemUpdate and Message04.
+        /// Run by the tests under Mono, so that Application.StartupPath is this folder, where config/ and langs/
+        /// are copied (in the test host it is the host's). With arguments: runs FormMain on them, as XGDExtract.exe
+        /// does, and answers No (or OK) to each question or message it shows. Without: ReadConfigs then InitGUI on
+        /// a form with a label in a panel; prints the label's text, [Global] $SystemUpdate and Message04.
         /// </summary>
-        static void Main()
+        static void Main(string[] args)
         {
+            if (args.Length > 0)
+            {
+                Timer timer = new Timer() { Interval = 300 };
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form open in Application.OpenForms)
+                        if (open.Modal) { open.DialogResult = DialogResult.No; break; }
+                };
+                timer.Start();
+                Application.Run(new FormMain(args));
+                return;
+            }
             Global.ReadConfigs();
             Label label = new Label() { Name = "LblFrom" };
             Panel panel = new Panel();

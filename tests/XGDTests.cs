@@ -52,6 +52,19 @@ namespace XGDExtract.Tests
         }
 
         [Fact]
+        public void ProgramAnsweredNoSaysSoAndExits()
+        {
+            string dir = XisoImage.TempDir(), iso = Path.Combine(dir, "game.iso");
+            XisoImage.Write(iso, GameTree());
+            Directory.CreateDirectory(Path.Combine(dir, "kept"));
+            File.WriteAllText(Path.Combine(dir, "kept", "default.xbe"), "old");
+
+            Program.RunMono("XGDExtract.Tests.exe", "--iso-file=" + iso + " --out-dir=" + Path.Combine(dir, "kept"));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(dir, "kept", "default.xbe")));
+            Assert.Single(Directory.GetFileSystemEntries(Path.Combine(dir, "kept")));
+        }
+
+        [Fact]
         public void VolumeDescriptorFindsPlainAndWholeDiscImagesOnly()
         {
             string dir = XisoImage.TempDir();
