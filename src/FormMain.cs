@@ -114,6 +114,7 @@ namespace XGDExtract
             this.clsPrepare = new PrepareCopy(this.clsVolDesc);
             this.clsPrepare.Progress += new PrepareCopyEventHandlerProgress(this.clsPrepare_Progress);
             this.clsPrepare.Finish += new PrepareCopyEventHandlerFinish(this.clsPrepare_Finish);
+            this.clsPrepare.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.clsPrepare_RunWorkerCompleted);
 
             this.LblToRes.Text = this.strDirOut;
             this.LblFromRes.Text = new FileInfo(this.strIsoIn).Name;
@@ -142,6 +143,15 @@ namespace XGDExtract
 
             this.timerSpeed.Start();
             this.BtnStartPause.Visible = true;
+        }
+
+        private void clsPrepare_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                KryptonMessageBox.Show(e.Error.Message, "XGDExtract", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                Application.Exit();
+            }
         }
 
         private void clsPrepare_Progress(object sender, PrepareEventArgs e)

@@ -52,16 +52,22 @@ namespace XGDExtract.Tests
         }
 
         [Fact]
-        public void ProgramAnsweredNoSaysSoAndExits()
+        public void ProgramAnsweredNoOrStoppedByAnErrorSaysSoAndExits()
         {
-            string dir = XisoImage.TempDir(), iso = Path.Combine(dir, "game.iso");
+            string dir = XisoImage.TempDir(), iso = Path.Combine(dir, "game.iso"), damaged = Path.Combine(dir, "damaged.iso");
             XisoImage.Write(iso, GameTree());
+            byte[] image = File.ReadAllBytes(iso);
+            image[33 * 2048 + 2] = image[33 * 2048 + 3] = 0xFF;
+            File.WriteAllBytes(damaged, image);
             Directory.CreateDirectory(Path.Combine(dir, "kept"));
             File.WriteAllText(Path.Combine(dir, "kept", "default.xbe"), "old");
 
             Program.RunMono("XGDExtract.Tests.exe", "--iso-file=" + iso + " --out-dir=" + Path.Combine(dir, "kept"));
             Assert.Equal("old", File.ReadAllText(Path.Combine(dir, "kept", "default.xbe")));
             Assert.Single(Directory.GetFileSystemEntries(Path.Combine(dir, "kept")));
+
+            Program.RunMono("XGDExtract.Tests.exe", "--iso-file=" + damaged + " --out-dir=" + Path.Combine(dir, "new") + " --force");
+            Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(dir, "new")));
         }
 
         [Fact]

@@ -44,7 +44,7 @@ namespace XGDExtract.Core
 
         void PrepareCopy_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            OnFinish((XGDLib.XGD.XGDEntry[])e.Result);
+            if (e.Error == null) OnFinish((XGDLib.XGD.XGDEntry[])e.Result);
         }
         void PrepareCopy_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
