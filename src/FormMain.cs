@@ -164,7 +164,11 @@ namespace XGDExtract
 
         private void clsExtract_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Result != null)
+            if (e.Error != null)
+            {
+                KryptonMessageBox.Show(e.Error.Message, "XGDExtract", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+            else if (e.Result != null)
             {
                 KryptonMessageBox.Show(Global.glvLang["Message01"], "XGDExtract", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }

@@ -61,6 +61,7 @@ namespace XGDExtract.Tests
             File.WriteAllBytes(damaged, image);
             Directory.CreateDirectory(Path.Combine(dir, "kept"));
             File.WriteAllText(Path.Combine(dir, "kept", "default.xbe"), "old");
+            Directory.CreateDirectory(Path.Combine(dir, "blocked", "default.xbe"));
 
             Program.RunMono("XGDExtract.Tests.exe", "--iso-file=" + iso + " --out-dir=" + Path.Combine(dir, "kept"));
             Assert.Equal("old", File.ReadAllText(Path.Combine(dir, "kept", "default.xbe")));
@@ -68,6 +69,8 @@ namespace XGDExtract.Tests
 
             Program.RunMono("XGDExtract.Tests.exe", "--iso-file=" + damaged + " --out-dir=" + Path.Combine(dir, "new") + " --force");
             Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(dir, "new")));
+
+            Program.RunMono("XGDExtract.Tests.exe", "--iso-file=" + iso + " --out-dir=" + Path.Combine(dir, "blocked") + " --force");
         }
 
         [Fact]
