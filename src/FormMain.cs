@@ -272,6 +272,11 @@ namespace XGDExtract
 
         private void BtnCancel_Click(object sender, EventArgs e)
         {
+            if (this.clsExtract == null)
+            {
+                Application.Exit();
+                return;
+            }
             this.clsExtract.CancelAsync();
         }
 
