@@ -28,13 +28,17 @@ namespace XGDLib.XGD
         }
 
         /// <summary>
-        /// Abre la imagen (una vez) y crea la carpeta y el archivo de salida
+        /// Abre la imagen (una vez) y crea la carpeta y el archivo de salida;
+        /// rechaza (UnauthorizedAccessException) la ruta que sale de dirOut
         /// </summary>
         /// <param name="file">Archivo a extraer</param>
         /// <param name="dirOut">Carpeta de salida, terminada en "\"</param>
         public void Prepare(XGDEntry file, string dirOut)
         {
             if (fsReader == null) fsReader = new FileStream(clsVolDesc.strPath, FileMode.Open, FileAccess.Read);
+            string strRoot = Path.GetFullPath(dirOut);
+            if (!Path.GetFullPath(dirOut + file.Path).StartsWith(strRoot) || !Path.GetFullPath(dirOut + file.Path + file.Name).StartsWith(strRoot))
+                throw new UnauthorizedAccessException(file.Path + file.Name);
             Directory.CreateDirectory(dirOut + file.Path);
             fsWriter = new FileStream(dirOut + file.Path + file.Name, FileMode.Create, FileAccess.Write);
             fsReader.Position = clsVolDesc.lngPartition + (long)file.Sector * XGDVolumeDescriptor.SECTOR_SIZE;
