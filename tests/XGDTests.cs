@@ -111,7 +111,7 @@ namespace XGDExtract.Tests
         }
 
         [Fact]
-        public void ExtractPausedThenCancelledStopsBeforeTheLastFile()
+        public void ExtractCancelledWhilePausedStopsBeforeTheLastFile()
         {
             string dir = XisoImage.TempDir(), iso = Path.Combine(dir, "game.iso");
             XisoImage.Write(iso, GameTree());
@@ -121,12 +121,13 @@ namespace XGDExtract.Tests
 
             Extract extract = new Extract(volDesc, files, Path.Combine(dir, "out"), last.totalSizeCounted);
             object result = null;
-            ManualResetEvent completed = new ManualResetEvent(false);
+            ManualResetEvent completed = new ManualResetEvent(false), paused = new ManualResetEvent(false);
             extract.RunWorkerCompleted += (sender, e) => { result = e.Result; completed.Set(); };
+            extract.Extracting += (sender, e) => paused.Set();
             extract.Pause();
             extract.RunWorkerAsync();
+            Assert.True(paused.WaitOne(30000), "Extract did not write");
             extract.CancelAsync();
-            extract.Pause();
 
             Assert.True(completed.WaitOne(30000), "Extract did not end");
             Assert.Equal("Cancelling", result);

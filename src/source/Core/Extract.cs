@@ -92,7 +92,7 @@ namespace XGDExtract.Core
                         totalSizeExtracted = lngTotalBytesWritted,
                         currentPercent = (int)((lngTotalBytesWritted * 100) / lngTotalSize)
                     });
-                    while (bPause) System.Threading.Thread.Sleep(100);
+                    while (bPause && !this.CancellationPending) System.Threading.Thread.Sleep(100);
                 }
                 lngTotalBytesWritted += clsExtract.bufferCurrent;
                 clsExtract.Close();
