@@ -111,7 +111,7 @@ namespace XGDExtract.Tests
         }
 
         [Fact]
-        public void ExtractCancelledWhilePausedStopsBeforeTheLastFile()
+        public void ExtractCancelledWhilePausedStopsBeforeTheLastFileAndFailsOnACutImage()
         {
             string dir = XisoImage.TempDir(), iso = Path.Combine(dir, "game.iso");
             XisoImage.Write(iso, GameTree());
@@ -121,8 +121,9 @@ namespace XGDExtract.Tests
 
             Extract extract = new Extract(volDesc, files, Path.Combine(dir, "out"), last.totalSizeCounted);
             object result = null;
+            System.Exception error = null;
             ManualResetEvent completed = new ManualResetEvent(false), paused = new ManualResetEvent(false);
-            extract.RunWorkerCompleted += (sender, e) => { result = e.Result; completed.Set(); };
+            extract.RunWorkerCompleted += (sender, e) => { error = e.Error; if (error == null) result = e.Result; completed.Set(); };
             extract.Extracting += (sender, e) => paused.Set();
             extract.Pause();
             extract.RunWorkerAsync();
@@ -133,6 +134,13 @@ namespace XGDExtract.Tests
             Assert.Equal("Cancelling", result);
             XGDEntry lastFile = files[files.Length - 1];
             Assert.False(File.Exists(Path.Combine(dir, "out", lastFile.Path.Replace('\\', Path.DirectorySeparatorChar) + lastFile.Name)));
+
+            using (FileStream fs = new FileStream(iso, FileMode.Open)) fs.SetLength(fs.Length - 2048);
+            completed.Reset();
+            extract.Pause();
+            extract.RunWorkerAsync();
+            Assert.True(completed.WaitOne(30000), "Extract did not end");
+            Assert.IsType<EndOfStreamException>(error);
         }
     }
 }

@@ -50,9 +50,11 @@ namespace XGDLib.XGD
         /// Copia el siguiente bloque del archivo
         /// </summary>
         /// <returns>true si escribio un bloque, false si no quedaba nada</returns>
+        /// <exception cref="EndOfStreamException">La imagen acaba antes que el archivo</exception>
         public bool Extract()
         {
             bufferCurrent = fsReader.Read(arrBuffer, 0, (int)Math.Min(BUFFER_SIZE, lngRemaining));
+            if (bufferCurrent == 0 && lngRemaining > 0) throw new EndOfStreamException();
             if (bufferCurrent == 0) return false;
             fsWriter.Write(arrBuffer, 0, bufferCurrent);
             lngRemaining -= bufferCurrent;
