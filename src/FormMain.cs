@@ -197,7 +197,7 @@ namespace XGDExtract
             reason = "";
             try
             {
-                string strFilePath = arg.Split(new char[] { '=' })[1];
+                string strFilePath = arg.Split(new char[] { '=' }, 2)[1];
                 strFilePath = strFilePath.Replace("\n", "").Replace("\r", "");
 
                 FileInfo FileIn = new FileInfo(strFilePath);
@@ -236,7 +236,7 @@ namespace XGDExtract
             reason = "";
             try
             {
-                string strDirPath = arg.Split(new char[] { '=' })[1];
+                string strDirPath = arg.Split(new char[] { '=' }, 2)[1];
                 strDirPath = strDirPath.Replace("\n", "").Replace("\r", "");
 
                 if (!Directory.Exists(strDirPath))

@@ -39,11 +39,11 @@ namespace XGDExtract.Tests
         [Fact]
         public void ProgramExtractsEveryFileOfTheImageAndExits()
         {
-            string dir = XisoImage.TempDir(), outDir = Path.Combine(dir, "out", "game");
+            string dir = XisoImage.TempDir(), outDir = Path.Combine(dir, "out", "game=1");
             Dictionary<string, object> tree = GameTree();
-            XisoImage.Write(Path.Combine(dir, "game.iso"), tree);
+            XisoImage.Write(Path.Combine(dir, "game=1.iso"), tree);
 
-            Program.RunMono("XGDExtract.exe", "--iso-file=" + Path.Combine(dir, "game.iso") + " --out-dir=" + outDir + " --force");
+            Program.RunMono("XGDExtract.exe", "--iso-file=" + Path.Combine(dir, "game=1.iso") + " --out-dir=" + outDir + " --force");
 
             var expected = Files(tree, "").Where(f => !f.Key.StartsWith("$SystemUpdate")).ToList();
             Assert.Equal(expected.Count, Directory.GetFiles(outDir, "*", SearchOption.AllDirectories).Length);
