@@ -51,7 +51,7 @@ namespace XGDExtract.Core
             arrFiles = Files;
             strDirOut = dirOut;
             lngTotalSize = TotalSize;
-            clsExtract = new XGDLib.XGD.XGDExtract(volDesc, default(XGDLib.XGD.XGDOutputType));
+            clsExtract = new XGDLib.XGD.XGDExtract(volDesc, XGDLib.XGD.XGDOutputType.Folder);
 
             this.WorkerReportsProgress = true;
             this.WorkerSupportsCancellation = true;
