@@ -42,7 +42,7 @@ namespace XGDLib.XGD
                     if (fs.Length < partition + 33L * SECTOR_SIZE) continue;
                     fs.Position = partition + 32L * SECTOR_SIZE;
                     fs.Read(arrSector, 0, SECTOR_SIZE);
-                    if (Encoding.ASCII.GetString(arrSector, 0, 20) == MEDIA && Encoding.ASCII.GetString(arrSector, 0x7EC, 20) == MEDIA)
+                    if (Encoding.ASCII.GetString(arrSector, 0, MEDIA.Length) == MEDIA && Encoding.ASCII.GetString(arrSector, 0x7EC, MEDIA.Length) == MEDIA)
                     {
                         lngPartition = partition;
                         uintRootSector = BitConverter.ToUInt32(arrSector, 0x14);
