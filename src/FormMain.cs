@@ -425,7 +425,7 @@ namespace XGDExtract
             this.kryptonPanel3.SuspendLayout();
             ((ISupportInitialize)this.kryptonPanel2).BeginInit();
             this.kryptonPanel2.SuspendLayout();
-            base.SuspendLayout();
+            this.SuspendLayout();
             // 
             // kryptonPanel1
             // 
@@ -737,7 +737,7 @@ namespace XGDExtract
             ((ISupportInitialize)this.kryptonPanel2).EndInit();
             this.kryptonPanel2.ResumeLayout(false);
             this.kryptonPanel2.PerformLayout();
-            base.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }
